@@ -59,7 +59,7 @@ public class ComboShowListener : MonoBehaviour
         {
             GameConstants.updateCoins(GameConstants.getCoins() - 50);
             GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().updateCoins();
-            GameConstants.unlockCombo("Combo" + comnum);
+            GameConstants.unlockItem("Combo" + comnum);
             ComboSelectionMenuListener.Share.SelectCells[comnum - 1].transform.GetChild(1).gameObject.SetActive(false);
             ComboSelectionMenuListener.Share.SelectCells[comnum - 1].GetComponent<DragAndDropCell>().enabled = true;
             buyButton.SetActive(false);

@@ -1,0 +1,4 @@
+public class AdConstants
+{
+    public static int shouldBannerShowInMatch = 1;
+}

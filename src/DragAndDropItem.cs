@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DragAndDropItem : MonoBehaviour
+{
+    public static DragAndDropCell[] previousCell = new DragAndDropCell[3];
+}
