@@ -68,7 +68,9 @@ public static class Prefabs
         GameObject root = menu.gameObject;
         System.Action sound = () => menu.ButtonSound(click);
         menu.TutorialImage = add<Image>("Tutorial", root);
+        menu.TutorialImage.enabled = false;
         menu.PointArrow = add("PointArrow", root);
+        menu.PointArrow.SetActive(false);
         menu.PointArrow2 = add("PointArrow2", root);
         menu.BgImage = add("BgImage", root);
         menu.finalCells = new GameObject[3];
