@@ -38,8 +38,7 @@ public class Prefab : Object
 public class GameObject : Object
 {
     internal static List<GameObject> scene = new List<GameObject>();
-    List<Component> components = new List<Component>();
-    bool active = true;
+    internal List<Component> components = new List<Component>();
     internal bool destroyed;
     public string tag = "Untagged";
     public Transform transform;
@@ -52,9 +51,9 @@ public class GameObject : Object
     }
 
     public GameObject gameObject { get { return this; } }
-    public bool activeSelf { get { return active; } }
-    public bool activeInHierarchy { get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-    public void SetActive(bool value) { active = value; }
+    public bool activeSelf { get; private set; } = true;
+    public bool activeInHierarchy { get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+    public void SetActive(bool value) { activeSelf = value; }
 
     public T AddComponent<T>() where T : Component, new()
     {
@@ -68,8 +67,6 @@ public class GameObject : Object
     {
         return components.OfType<T>().FirstOrDefault();
     }
-
-    internal IEnumerable<Component> all { get { return components; } }
 
     internal void destroy()
     {
@@ -107,16 +104,15 @@ public class MonoBehaviour : Behaviour
 {
     internal bool awoken, started;
 
-    internal void call(string method)
+    internal object call(string method)
     {
         MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        if (m != null) m.Invoke(this, null);
+        return m == null ? null : m.Invoke(this, null);
     }
 
     public void StartCoroutine(string methodName)
     {
-        MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        Engine.resume(new Engine.Coroutine { owner = gameObject, routine = (IEnumerator)m.Invoke(this, null) });
+        Engine.resume(new Engine.Coroutine { owner = gameObject, routine = (IEnumerator)call(methodName) });
     }
 }
 
@@ -299,7 +295,7 @@ public static class Engine
         {
             frame++;
             Time.time += Time.deltaTime;
-            List<MonoBehaviour> behaviours = GameObject.scene.Where(go => go.activeInHierarchy).SelectMany(go => go.all.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> behaviours = GameObject.scene.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
             List<MonoBehaviour> fresh = behaviours.Where(b => !b.awoken).ToList();
             foreach (MonoBehaviour b in fresh)
             {
@@ -340,7 +336,7 @@ public static class Engine
 
     static void show(Transform t, string indent, StringWriter text)
     {
-        text.WriteLine(indent + t.name + string.Concat(t.gameObject.all.Select(c => c.shows).Where(s => s != null).Select(s => " [" + s + "]")));
+        text.WriteLine(indent + t.name + string.Concat(t.gameObject.components.Select(c => c.shows).Where(s => s != null).Select(s => " [" + s + "]")));
         foreach (Transform child in t)
             if (child.gameObject.activeSelf) show(child, indent + "  ", text);
     }
