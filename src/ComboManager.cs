@@ -129,7 +129,7 @@ public class ComboManager : MonoBehaviour {
 	{
 		if (GameConstants.getunlockComboSelect (GameConstants.comboSeqNo) != 0)
         {
-            ((DefaultBattleGUI.Share.player1GUI.gaugeMeter2).transform.parent).GetComponent<Image> ().sprite = (ComboButtons [GameConstants.getunlockComboSelect (GameConstants.comboSeqNo) - 1].transform.GetChild (0).GetComponent<Image> ().sprite);
+            DefaultBattleGUI.Share.player1GUI.gaugeMeter2.transform.parent.GetComponent<Image> ().sprite = ComboButtons [GameConstants.getunlockComboSelect (GameConstants.comboSeqNo) - 1].transform.GetChild (0).GetComponent<Image> ().sprite;
         }
 
         else
@@ -239,7 +239,7 @@ public class ComboManager : MonoBehaviour {
         if (GameConstants.getunlockComboSelect(GameConstants.comboSeqNo) != 0)
         {
             ComboButtons[GameConstants.getunlockComboSelect(GameConstants.comboSeqNo) - 1].SetActive(true);
-            (DefaultBattleGUI.Share.player1GUI.gaugeMeter2).transform.parent.GetComponent<Image>().sprite = (ComboButtons[GameConstants.getunlockComboSelect(GameConstants.comboSeqNo) - 1].transform.GetChild(0).GetComponent<Image>().sprite);
+            DefaultBattleGUI.Share.player1GUI.gaugeMeter2.transform.parent.GetComponent<Image>().sprite = ComboButtons[GameConstants.getunlockComboSelect(GameConstants.comboSeqNo) - 1].transform.GetChild(0).GetComponent<Image>().sprite;
         }
         else
         {

@@ -68,7 +68,7 @@ public class ComboSelectionMenuListener : MonoBehaviour
             }
             leftArrow.SetActive(false);
             rightArrow.SetActive(false);
-            scrolRect.GetComponent<ScrollRect>().enabled = false;
+            scrolRect.enabled = false;
         }
         Debug.Log("combo 1 is "+GameConstants.isComboInSet("ComboSet1") + "combo 2 is "+GameConstants.isComboInSet("ComboSet2")
             + "combo 3 is "+GameConstants.isComboInSet("ComboSet3") + "combo 4 is "+GameConstants.isComboInSet("ComboSet4")
@@ -87,10 +87,10 @@ public class ComboSelectionMenuListener : MonoBehaviour
         {
             if (GameConstants.getunlockComboSelect(i) != 0)
             {
-                finalCells[i].gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                finalCells[i].transform.GetChild(0).gameObject.SetActive(true);
                 DragAndDropItem.previousCell[i] = SelectCells[GameConstants.getunlockComboSelect(i) - 1].GetComponent<DragAndDropCell>();
                 SelectCells[i].GetComponent<DragAndDropCell>().SwapItemsNew(SelectCells[GameConstants.getunlockComboSelect(i) - 1].GetComponent<DragAndDropCell>(), finalCells[i].GetComponent<DragAndDropCell>());
-                finalCells[i].gameObject.transform.GetChild(0).SetSiblingIndex(1);
+                finalCells[i].transform.GetChild(0).SetSiblingIndex(1);
             }
         }
 
