@@ -12,7 +12,7 @@ public class ComboShowListener : MonoBehaviour
     Animator animator;
     Animator animator2;
     AnimatorOverrideController overrideController;
-    int i,j;
+    int playerNumber;
     public GameObject buyButton;
 
     #region MonoBehaviour implementation
@@ -23,8 +23,8 @@ public class ComboShowListener : MonoBehaviour
             buyButton.SetActive(false);
         }
 
-        i = GameConstants.getCurrentPlayer() - 26;
-        Player = (GameObject)Instantiate(Resources.Load("Players/" + i));
+        playerNumber = GameConstants.getCurrentPlayer() - 26;
+        Player = (GameObject)Instantiate(Resources.Load("Players/" + playerNumber));
         Player.transform.parent = PlayerPostion.transform;
         Player.transform.localPosition = new Vector3(0, 0, 0);
         Player.transform.localScale = new Vector3 (1, 1, 1);
