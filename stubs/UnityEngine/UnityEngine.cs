@@ -50,7 +50,6 @@ public class GameObject : Object
         scene.Add(this);
     }
 
-    public GameObject gameObject { get { return this; } }
     public bool activeSelf { get; private set; } = true;
     public bool activeInHierarchy { get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
     public void SetActive(bool value) { activeSelf = value; }
